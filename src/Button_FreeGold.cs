@@ -1,0 +1,14 @@
+using UnityEngine;
+using PathologicalGames;
+
+/// <summary>
+/// Logs the analytics event, then opens the free gold panel.
+/// </summary>
+public class Button_FreeGold : MonoBehaviour {
+
+    public void Click_Button()
+    {
+        Singleton<FirebaseAnalyticsManager>.Instance.LogEvent_UI("Button", "ShowFreeGold");
+        Main.Instance.main_FreeGold.Show();
+    }
+}

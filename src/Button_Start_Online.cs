@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Same start as offline; only the logged event name differs.
+/// </summary>
+public class Button_Start_Online : MonoBehaviour {
+
+    public void Click_Button()
+    {
+        Singleton<GameSoundManager>.Instance.PlayClick();
+        Singleton<FirebaseAnalyticsManager>.Instance.LogEvent_UI("Button", "GameStart_Online");
+        Singleton<GameStartManager>.Instance.GameStart();
+    }
+}

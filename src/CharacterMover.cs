@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component kept as a scene marker.
+/// </summary>
+public class CharacterMover : MonoBehaviour {
+	     
+	
+
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using DG.Tweening;
+
+/// <summary>
+/// Empty enable hook.
+/// </summary>
+public class EasyTouchScaler : MonoBehaviour
+{
+    public void OnEnable()
+    {
+    }
+}
