@@ -9,6 +9,7 @@ public class Button_Start_Offline : MonoBehaviour {
     {
         Singleton<FirebaseAnalyticsManager>.Instance.LogEvent_UI("Button", "GameStart_Offline");
         Singleton<GameSoundManager>.Instance.PlayClick();
+        Singleton<GameStartManager>.Instance.CurrentGameStartType = GameStartManager.GameStartType.Local;
         Singleton<GameStartManager>.Instance.GameStart();
     }
 }

@@ -9,6 +9,7 @@ public class Button_Start_Online : MonoBehaviour {
     {
         Singleton<GameSoundManager>.Instance.PlayClick();
         Singleton<FirebaseAnalyticsManager>.Instance.LogEvent_UI("Button", "GameStart_Online");
+        Singleton<GameStartManager>.Instance.CurrentGameStartType = GameStartManager.GameStartType.Local;
         Singleton<GameStartManager>.Instance.GameStart();
     }
 }

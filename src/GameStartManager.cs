@@ -17,6 +17,7 @@ public class GameStartManager : Singleton<GameStartManager>
 	{
 		Online,
 		Offline,
+		Local,
 	}
 
 	public RES_GetGhostPlay ghostData;

@@ -53,6 +53,7 @@ public class InputField_SetNickName : MonoBehaviour
 
 		if( ImPossible )
 		{
+			this.GetComponent<InputField>().text = name;
 			Protocol_RegistNickName.Request( Protocol_RegistNickName_Complete, name );
 		}
 		else
@@ -66,8 +67,8 @@ public class InputField_SetNickName : MonoBehaviour
 		if( rCode == ResponseCode.Success )
 		{
 			RES_RegistNickName rData = (RES_RegistNickName)JsonReader.Deserialize<RES_RegistNickName>( rDataStr );
-			// Stores the field text only after the server reports success; a truncated name was
-			// already written back to the field's text only if the input was short enough.
+			// Stores the field text only after the server reports success; EndEdit wrote the name,
+			// cut to 9 characters, back to the field before the request.
 			InstantDeviceID.Instance.SetNickName(this.GetComponent<InputField>().text);
 		}
 		else if( rCode == ResponseCode.Fail )

@@ -197,7 +197,7 @@ public class Result_Panel : MonoBehaviour
         // then animates it upward.
         SetHoneyBoxCount(myHoneyCount);
 
-        int itemGetCount = (myHoneyCount + (int)Singleton<GameScoreManager>.Instance.currentHoney) / int.Parse(GamePlay.Instance.gameBalanceManager.resultCoinBox[0]);
+        itemGetCount = (myHoneyCount + (int)Singleton<GameScoreManager>.Instance.currentHoney) / int.Parse(GamePlay.Instance.gameBalanceManager.resultCoinBox[0]);
         int resetHoneyCount = (myHoneyCount + (int)Singleton<GameScoreManager>.Instance.currentHoney) % int.Parse(GamePlay.Instance.gameBalanceManager.resultCoinBox[0]);
 
         Singleton<LocalDataManager>.Instance.SetHoney(resetHoneyCount);
@@ -268,6 +268,7 @@ public class Result_Panel : MonoBehaviour
     }
 
     int openItemCount = 0;
+    int itemGetCount = 0;
     /// <summary>
     /// Flies one honey icon per earned honey into the jar, then pays out full boxes and brings in
     /// the menu.
@@ -314,11 +315,8 @@ public class Result_Panel : MonoBehaviour
                 }
             }
 
-            // Stored honey is already the remainder from SetInfo, so this box count can be lower
-            // than the one SetInfo worked out.
-            int myHoneyCount = Singleton<LocalDataManager>.Instance.GetHoney();
-
-            openItemCount = (myHoneyCount + (int)Singleton<GameScoreManager>.Instance.currentHoney) / int.Parse(GamePlay.Instance.gameBalanceManager.resultCoinBox[0]);
+            // Pays the box count SetInfo worked out, since stored honey is already the remainder.
+            openItemCount = itemGetCount;
 
             yield return new WaitForSeconds(0.8f);
 

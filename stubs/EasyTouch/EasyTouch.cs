@@ -1,0 +1,44 @@
+// Stand-in for EasyTouch (HedgehogTeam.EasyTouch): static touch events raised by the host's touch input.
+using UnityEngine;
+
+namespace HedgehogTeam.EasyTouch
+{
+    public class EasyTouch
+    {
+        public delegate void TouchDownHandler(Gesture gesture);
+        public delegate void TouchUpHandler(Gesture gesture);
+
+        static TouchDownHandler touchDown;
+        static TouchUpHandler touchUp;
+        static bool hooked;
+
+        public static event TouchDownHandler On_TouchDown { add { Hook(); touchDown += value; } remove { touchDown -= value; } }
+        public static event TouchUpHandler On_TouchUp { add { Hook(); touchUp += value; } remove { touchUp -= value; } }
+
+        // Host hooks: a finger goes down / up on the picked object.
+        public static void RaiseTouchDown(GameObject picked, int finger = 0)
+        {
+            if (touchDown != null) touchDown(new Gesture { pickedObject = picked, fingerIndex = finger });
+        }
+
+        public static void RaiseTouchUp(GameObject picked, int finger = 0)
+        {
+            if (touchUp != null) touchUp(new Gesture { pickedObject = picked, fingerIndex = finger });
+        }
+
+        static void Hook()
+        {
+            if (hooked) return;
+            hooked = true;
+            EngineHost.Resetting += Reset;
+        }
+
+        static void Reset()
+        {
+            touchDown = null;
+            touchUp = null;
+            hooked = false;
+            EngineHost.Resetting -= Reset;
+        }
+    }
+}
