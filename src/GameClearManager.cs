@@ -42,6 +42,8 @@ public class GameClearManager : MonoBehaviour
             onlyOneGameOver = true;
             Singleton<GameTimelineManager>.Instance.SetState(GameTimelineManager.State.GameClear_GameOver);
             Singleton<FirebaseAnalyticsManager>.Instance.LogEvent("GameOver");
+            // The cups' gold of this round is stored, as a pause stores it.
+            GamePlay.Instance.gameLocalDataManager.SaveLocalData();
 
             // Score and level are copied now, before the result panels show them.
             Main.Instance.result_Panel.SaveScore = Singleton<GameScoreManager>.Instance.currentScore;

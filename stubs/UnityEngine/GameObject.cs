@@ -56,6 +56,14 @@ namespace UnityEngine
 			return null;
 		}
 
+		public T[] GetComponents<T>()
+		{
+			List<T> found = new List<T>();
+			foreach (Component c in components)
+				if (c is T) found.Add((T)(object)c);
+			return found.ToArray();
+		}
+
 		public T GetComponentInChildren<T>(bool includeInactive = false)
 		{
 			T[] all = GetComponentsInChildren<T>(includeInactive);

@@ -122,7 +122,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField), false) || f.Name.Contains("k__BackingField");
-					if (f.IsNotSerialized || !(engineType || serialized)) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || !(engineType || serialized)) continue;
 					f.SetValue(dst, Remap(f.GetValue(src), map));
 				}
 			}
