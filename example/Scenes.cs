@@ -62,6 +62,8 @@ public static class Scenes
 		Add<CharacterItem>(main.main_Character_Panel.transform, "CharacterItem_1");
 		FillAll(main);
 		main.result_Panel.text_Best.gameObject.AddComponent<LocalizationItem>();
+		main.result_Comment_1_Panel.transform.SetParent(main.result_Panel.transform);
+		main.result_Comment_2_Panel.transform.SetParent(main.result_Panel.transform);
 		foreach (Component panel in new Component[] { main.result_Panel, main.main_Rank_Panel, main.game_Pause, main.main_Shop_Panel, main.result_Comment_1_Panel, main.result_Comment_2_Panel, main.share_PanelPopUp, main.screenShot, main.main_RewardGold, main.main_FreeGold, main.main_Help_Panel, main.result_SetNickName_Panel, main.main_Character_Panel })
 			panel.gameObject.SetActive(false);
 		main.Main_Tutorial_Panel.SetActive(false);
@@ -79,6 +81,8 @@ public static class Scenes
 		starter.main_Panel = main.Main_Panel.gameObject;
 		starter.gamePlay_UI = ui;
 		FillAll(starter, gamePlay, ui.transform);
+		foreach (Component unused in new Component[] { gamePlay.inGameLvUp, gamePlay.ballArrowView, starter.WaitPlayerText })
+			unused.gameObject.SetActive(false);
 
 		IRVManager irv = new GameObject("IRVManager").AddComponent<IRVManager>();
 		irv.irv = irv.gameObject.AddComponent<InternetReachabilityVerifier>();

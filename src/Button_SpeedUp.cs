@@ -15,7 +15,7 @@ public class Button_SpeedUp : MonoBehaviour {
 	IDisposable CheckTimerDispose = Disposable.Empty;
 
 	public void OnEnable () {
-		
+		CheckTimer ();
 	}
 
 	/// <summary>
