@@ -67,7 +67,7 @@ public static class Commands
 		throw new ArgumentException(name + " has no " + method);
 	}
 
-	/// <summary>What the screen shows: the active texts and input fields, and the active panels.</summary>
+	/// <summary>What the screen shows: the active texts and input fields, and the active panels that Main, GamePlay and the version check hold.</summary>
 	public static string Screen()
 	{
 		List<string> lines = new List<string>();
@@ -76,7 +76,7 @@ public static class Commands
 		foreach (TextMeshProUGUI t in UnityEngine.Object.FindObjectsOfType<TextMeshProUGUI>()) lines.Add(t.name + ": " + t.text);
 		foreach (InputField t in UnityEngine.Object.FindObjectsOfType<InputField>()) lines.Add(t.name + " (input): " + t.text);
 		List<string> panels = new List<string>();
-		foreach (Component holder in new Component[] { Main.Instance, GamePlay.Instance })
+		foreach (Component holder in new Component[] { Main.Instance, GamePlay.Instance, UnityEngine.Object.FindObjectOfType<MiniGame.GameVersionChecker>() })
 		{
 			if (holder == null) continue;
 			foreach (FieldInfo f in holder.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
