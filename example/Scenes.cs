@@ -62,6 +62,7 @@ public static class Scenes
 		Add<CharacterItem>(main.main_Character_Panel.transform, "CharacterItem_1");
 		FillAll(main);
 		main.result_Panel.text_Best.gameObject.AddComponent<LocalizationItem>();
+		main.result_Panel.ButtonReplay = main.result_Panel.Button_Retry.transform;
 		main.result_Comment_1_Panel.transform.SetParent(main.result_Panel.transform);
 		main.result_Comment_2_Panel.transform.SetParent(main.result_Panel.transform);
 		foreach (Component panel in new Component[] { main.result_Panel, main.main_Rank_Panel, main.game_Pause, main.main_Shop_Panel, main.result_Comment_1_Panel, main.result_Comment_2_Panel, main.share_PanelPopUp, main.screenShot, main.main_RewardGold, main.main_FreeGold, main.main_Help_Panel, main.result_SetNickName_Panel, main.main_Character_Panel })
@@ -113,8 +114,8 @@ public static class Scenes
 		manager.SugarPos = Child(root, "SugarPos").transform;
 		manager.SugarRefreshPos = Child(root, "SugarRefreshPos", true, 0, 2.5f).transform;
 		manager.conveyorBelt = Add<ConveyorBelt>(root);
-		manager.coffeCupPos = Add<CoffeCupPos>(root);
-		manager.coffeCupPos.transform.localPosition = new Vector3(-4.5f, 0, 0);
+		// The cups' mover rests at local x 0 (CoffeCupPos.EndMove), so its holder sets the line.
+		manager.coffeCupPos = Add<CoffeCupPos>(Child(root, "CupLine", true, -4.5f, 0).transform);
 		manager.coffeCupPos.LeftAnchor = Child(manager.coffeCupPos.transform, "LeftAnchor", true, 1, 0).transform;
 
 		gamePlay.touchManager = Add<TouchManager>(root);

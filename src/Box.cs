@@ -105,9 +105,7 @@ public class Box : MonoBehaviour
                 if (Count <= 0)
                 {
                     IsCheck = true;
-                    // The honey is counted before the despawn and the flying effect, so the score
-                    // never lags the visual.
-                    Singleton<GameScoreManager>.Instance.AddHoney();
+                    // The honey is counted once, by the flying effect as it starts.
                     if (PoolManager.Pools["GamePlayPoolManager"].IsSpawned(this.transform))
                     {
                         PoolManager.Pools["GamePlayPoolManager"].Despawn(this.transform);

@@ -30,11 +30,11 @@ public class CharacterFXPositonController : MonoBehaviour
 			}
 
 			// The count is read again because despawning may have reparented some children
-			// already.
+			// already; each detach shifts the next child to index 0.
 			count = Position_FxGun.childCount;
 			for(int i = 0; i < count; i++)
 			{
-				Position_FxGun.GetChild(i).SetParent(null);
+				Position_FxGun.GetChild(0).SetParent(null);
 			}
 		}
 
@@ -53,7 +53,7 @@ public class CharacterFXPositonController : MonoBehaviour
 			count = Position_FxDash.childCount;
 			for(int i = 0; i < count; i++)
 			{
-				Position_FxDash.GetChild(i).SetParent(null);
+				Position_FxDash.GetChild(0).SetParent(null);
 			}
 		}
 
@@ -71,7 +71,7 @@ public class CharacterFXPositonController : MonoBehaviour
 			count = Position_FxHit.childCount;
 			for(int i = 0; i < count; i++)
 			{
-				Position_FxHit.GetChild(i).SetParent(null);
+				Position_FxHit.GetChild(0).SetParent(null);
 			}
 		}
 
@@ -90,7 +90,7 @@ public class CharacterFXPositonController : MonoBehaviour
 			count = Position_FxHeal.childCount;
 			for(int i = 0; i < count; i++)
 			{
-				Position_FxHeal.GetChild(i).SetParent(null);
+				Position_FxHeal.GetChild(0).SetParent(null);
 			}
 		}
 
@@ -108,7 +108,7 @@ public class CharacterFXPositonController : MonoBehaviour
 			count = Position_FxLvUp.childCount;
 			for(int i = 0; i < count; i++)
 			{
-				Position_FxLvUp.GetChild(i).SetParent(null);
+				Position_FxLvUp.GetChild(0).SetParent(null);
 			}
 		}
 	}

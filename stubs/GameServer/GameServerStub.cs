@@ -94,10 +94,17 @@ public class GameServerStub
 			}
 
 			byte[] body = Encoding.UTF8.GetBytes(answer == null ? (status == 200 ? "OK" : "{}") : JsonConvert.SerializeObject(answer));
-			context.Response.StatusCode = status;
-			context.Response.ContentType = answer == null && status == 200 ? "text/plain" : "application/json";
-			context.Response.OutputStream.Write(body, 0, body.Length);
-			context.Response.Close();
+			try
+			{
+				context.Response.StatusCode = status;
+				context.Response.ContentType = answer == null && status == 200 ? "text/plain" : "application/json";
+				context.Response.OutputStream.Write(body, 0, body.Length);
+				context.Response.Close();
+			}
+			catch (Exception)
+			{
+				// Stopped while answering.
+			}
 		}
 	}
 

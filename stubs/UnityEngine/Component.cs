@@ -71,6 +71,7 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal object waitingOn;
 		internal float resumeAt;
+		internal int steppedFrame = -1;
 		internal bool done;
 	}
 
