@@ -12,7 +12,7 @@ public class Game_Pause : MonoBehaviour
 		Singleton<GameStartManager>.Instance.gamePlay_UI.gameObject.SetActive(true);
 		Singleton<GameStartManager>.Instance.main.gameObject.SetActive(true);
 		Singleton<GameStartManager>.Instance.main_Panel.gameObject.SetActive( false );
-		// Touch input is turned off while paused and turned back on in Click_Resume.
+		// Touch input is turned off while paused and turned back on in Click_Resume and Click_Home.
 		GamePlay.Instance.touchManager.gameObject.SetActive(false);
 		gameObject.SetActive(true);
 	}
@@ -27,6 +27,7 @@ public class Game_Pause : MonoBehaviour
 		gameObject.SetActive(false);
 		Singleton<GameSoundManager>.Instance.PlayClick();
 		Singleton<GameStartManager>.Instance.ResetGame();
+		GamePlay.Instance.touchManager.gameObject.SetActive(true);
 		// An ad failure is caught and logged so it cannot stop the return home, which has already
 		// run.
 		try

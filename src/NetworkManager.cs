@@ -29,10 +29,12 @@ public class NetworkManager : Singleton<NetworkManager>
 	IEnumerator Request_Coroutine(string protocol, string reqJson, Action<ResponseCode, string> callback)
 	{
 		Task<HttpResponseMessage> post = client.PostAsync(ServerURL.TrimEnd('/') + "/" + protocol, new StringContent(reqJson, Encoding.UTF8, "application/json"));
-		while (!post.IsCompleted)
+		// The answer is handed on from the next frame at the soonest, as a web request's is.
+		do
 		{
 			yield return null;
 		}
+		while (!post.IsCompleted);
 
 		ResponseCode rCode = ResponseCode.Fail;
 		string rDataStr = null;

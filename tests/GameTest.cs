@@ -18,6 +18,8 @@ public abstract class GameTest : IDisposable
 
 	protected GameTest()
 	{
+		// The frames block a pool thread; without spare ones a local request can wait ~1 s for one.
+		System.Threading.ThreadPool.SetMinThreads(16, 16);
 		EngineHost.Reset();
 		EngineHost.DataPath = DataDir;
 		StartServer("1.0.0", "1.0.0");

@@ -12,9 +12,11 @@ public class ResultTests : PlayTest
 	public void GameOverShowsResultAndUploadsRank()
 	{
 		StartRound();
+		Assert.True(RunUntil(IRVManager.Instance.IsConnected));
 		Score.currentScore = 30;
 		Score.currentHoney = 15;
 		GameOverByKey();
+		int gold = Coin();
 		Assert.True(Shown("Result_Comment_1_Panel"));
 		Assert.False(Shown("ButtonPause"));
 		string screen = Screen();
@@ -26,13 +28,13 @@ public class ResultTests : PlayTest
 		screen = Screen();
 		Assert.Contains("text_Honey: 0", screen);
 		Assert.Contains("boxHoneyCount: 5", screen);
-		Assert.Contains("Text_Count: " + Coin(), screen);
-		Assert.InRange(Coin(), 5, 19);
+		Assert.Contains("Text_Count: " + (Coin() - gold), screen);
+		Assert.InRange(Coin() - gold, 5, 19);
 		Assert.True(Shown("ButtonFreeGold"));
 		Assert.False(Shown("ButtonVideoGold"));
 		Assert.True(Shown("Button_Retry"));
 		string rank = Path.Combine(DataDir, "server.json");
-		Assert.True(RunUntil(() => File.Exists(rank) && File.ReadAllText(rank).Contains(": 30"), 120));
+		Assert.True(RunUntil(() => File.Exists(rank) && File.ReadAllText(rank).Contains(": 30")));
 		Restart();
 		Assert.Contains("Text_Best: 30", Screen());
 	}

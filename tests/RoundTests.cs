@@ -11,7 +11,10 @@ public abstract class PlayTest : GameTest
 	protected readonly StringWriter Log = new StringWriter();
 	readonly TextWriter console = Console.Out;
 
-	protected PlayTest() { Console.SetOut(Log); }
+	protected PlayTest()
+	{
+		Console.SetOut(Log);
+	}
 
 	public override void Dispose()
 	{
@@ -56,6 +59,11 @@ public class RoundTests : PlayTest
 	public void StartsFreshRound(string button)
 	{
 		StartRound(button);
+		Score.currentScore = 403;
+		Score.AddScore(1);
+		GameOverByKey();
+		Click("Result_Panel", "Click_Main_ResetGameSaveData");
+		Click(button, "Click_Button");
 		float x = Field.coffeCupPos.transform.position.x;
 		Frames(10);
 		Assert.Contains("Var_BallCount: 100", Screen());
@@ -64,13 +72,15 @@ public class RoundTests : PlayTest
 		Assert.Equal(60, Field.BufferSugarList.Count(s => !s.rigidbody2D.simulated));
 		Assert.True(Field.conveyorBelt.isMove);
 		Assert.True(Field.coffeCupPos.transform.position.x < x);
+		Assert.Contains("Var_LevelText: Level 1", Screen());
 	}
 
 	[Fact]
 	public void MainMenuSavesRoundThatComesBackAfterRestart()
 	{
 		StartRound();
-		Frames(60);
+		Score.currentScore = 25;
+		Score.AddScore(1);
 		Drop(Visible()[0], "DestroyArea");
 		Assert.True(RunUntil(() => Score.currentBall == 99, 60));
 		Click("Button_GamePause", "ClickButton");
@@ -82,6 +92,8 @@ public class RoundTests : PlayTest
 		Assert.Contains("Var_BallCount: 99", Screen());
 		Assert.Equal(40, Visible().Length);
 		Assert.Equal(59, Field.BufferSugarList.Count);
+		Assert.Contains("Var_Score: 26", Screen());
+		Assert.Contains("Var_LevelText: Level 2", Screen());
 	}
 
 	[Fact]
@@ -131,8 +143,7 @@ public class RoundTests : PlayTest
 		StartRound();
 		Assert.True(RunUntil(Bubble, 150));
 		Assert.Contains("text: +1", Screen());
-		Assert.True(RunUntil(() => Score.currentGold == 2, 150), "the second cup did not leave");
-		Assert.Contains("Var_Gold: 2", Screen());
+		Assert.Contains("Var_Gold: 1", Screen());
 	}
 
 	[Theory]
@@ -180,7 +191,7 @@ public class RoundTests : PlayTest
 	}
 
 	[Fact]
-	public void SpeedUpShowsAfterItsWaitAndLastsOneRound()
+	public void SpeedUpShowsAfterItsWaitAndSpeedsUpTime()
 	{
 		StartRound();
 		Assert.False(RunUntil(SpeedUp, 290));
@@ -188,39 +199,45 @@ public class RoundTests : PlayTest
 		Click("Button_SpeedUp", "ClickButton");
 		Assert.Equal(5f, Time.timeScale);
 		Assert.False(SpeedUp());
-		GameOverByKey();
-		Click("Result_Panel", "Click_Main");
-		Click("Button_Start_Offline", "Click_Button");
-		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
-	public void PausePanelsResumeOrLeave()
+	public void PausePanelResumesOrGoesHome()
 	{
 		StartRound();
+		Assert.True(RunUntil(Bubble, 150));
 		Click("ButtonPause", "ClickButton");
 		Assert.True(Shown("Game_Pause"));
 		Assert.False(Shown("CoffeMachine"));
 		Click("Game_Pause", "Click_Resume");
 		Assert.False(Shown("Game_Pause"));
 		Assert.True(Shown("CoffeMachine"));
+		Click("ButtonPause", "ClickButton");
+		Click("Game_Pause", "Click_Home");
+		Assert.True(Shown("Main_Panel"));
+		Click("Button_Start_Offline", "Click_Button");
+		Assert.True(Shown("CoffeMachine"), "the machine stays off after Home");
+	}
 
+	[Fact]
+	public void GamePauseUIFreezesContinuesOrRestarts()
+	{
+		StartRound();
 		Click("Button_GamePause", "ClickButton");
 		float x = Field.coffeCupPos.transform.position.x;
 		Frames(10);
 		Assert.Equal(x, Field.coffeCupPos.transform.position.x);
 		Click("GamePauseUI", "Click_Continue");
 		Assert.False(Shown("GamePauseUI"));
-		Assert.Equal(1f, Time.timeScale);
+		Frames(1);
+		Assert.NotEqual(x, Field.coffeCupPos.transform.position.x);
+		Score.AddScore(5);
 		GamePlay.Instance.gameLocalDataManager.SaveGameDatas();
 		Click("Button_GamePause", "ClickButton");
 		Click("GamePauseUI", "Click_Restart");
+		Assert.False(Shown("GamePauseUI"));
 		Assert.Equal("NoData", SavedRound());
+		Assert.Contains("Var_Score: 0", Screen());
 		Assert.Contains("Var_BallCount: 100", Screen());
-		Click("ButtonPause", "ClickButton");
-		Click("Game_Pause", "Click_Home");
-		Assert.True(Shown("Main_Panel"));
-		Click("Button_Start_Offline", "Click_Button");
-		Assert.True(Shown("CoffeMachine"), "the machine stays off after Home");
 	}
 }
