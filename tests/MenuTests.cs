@@ -139,11 +139,11 @@ public class MenuTests : GameTest
 	[InlineData("Old1", false, "Old1")]
 	[InlineData("Taken", true, "Old1")]
 	[InlineData("abcdefghijkl", true, "abcdefghi")]
-	public void NicknameFieldSendsOnlyNewValidNames(string typed, bool sent, string kept)
+	public async System.Threading.Tasks.Task NicknameFieldSendsOnlyNewValidNames(string typed, bool sent, string kept)
 	{
 		StartGame();
 		using (HttpClient http = new HttpClient())
-			Assert.True(http.PostAsync(ServerUrl + "RegistNickName", new StringContent("{\"DeviceID\":\"other\",\"NickName\":\"Taken\"}")).Result.IsSuccessStatusCode);
+			Assert.True((await http.PostAsync(ServerUrl + "RegistNickName", new StringContent("{\"DeviceID\":\"other\",\"NickName\":\"Taken\"}"))).IsSuccessStatusCode);
 		Type("InputField_SetNickName", "Old1");
 		Click("InputField_SetNickName", "EndEdit");
 		Assert.True(RunUntil(() => InstantDeviceID.Instance.GetNickName() == "Old1"));
