@@ -43,18 +43,12 @@ public class GameServerStub
 		{
 			return null;
 		}
-		return Start(DefaultURL, Setting("GAME_SERVER_LATEST_VERSION", UnityEngine.Application.version), Setting("GAME_SERVER_MIN_VERSION", "1.0.0"), stateFile);
+		return Start(DefaultURL, UnityEngine.EngineHost.Setting("GAME_SERVER_LATEST_VERSION", UnityEngine.Application.version), UnityEngine.EngineHost.Setting("GAME_SERVER_MIN_VERSION", "1.0.0"), stateFile);
 	}
 
 	public void Stop()
 	{
 		listener.Close();
-	}
-
-	private static string Setting(string name, string fallback)
-	{
-		string value = Environment.GetEnvironmentVariable(name);
-		return string.IsNullOrEmpty(value) ? fallback : value;
 	}
 
 	private void Listen()
