@@ -1,7 +1,6 @@
 // Stand-in for DOTween (DG.Tweening): a tween advanced by scaled time on EngineHost.FrameTick.
 using System;
 using System.Collections.Generic;
-using System.Runtime.ExceptionServices;
 using UnityEngine;
 
 namespace DG.Tweening
@@ -14,7 +13,6 @@ namespace DG.Tweening
     public class Tweener
     {
         static readonly List<Tweener> all = new List<Tweener>();
-        static bool hooked;
 
         readonly Transform target;
         readonly bool hasTarget;
@@ -35,13 +33,13 @@ namespace DG.Tweening
             hasTarget = (object)target != null;
             this.duration = duration;
             this.startup = startup;
-            if (!hooked)
-            {
-                hooked = true;
-                EngineHost.FrameTick += TickAll;
-                EngineHost.Resetting += ResetAll;
-            }
             all.Add(this);
+        }
+
+        static Tweener()
+        {
+            EngineHost.FrameTick += TickAll;
+            EngineHost.Resetting += all.Clear;
         }
 
         public Tweener SetRelative() { relative = true; return this; }
@@ -55,8 +53,7 @@ namespace DG.Tweening
         static void TickAll()
         {
             // Tweens made or killed inside callbacks take effect from the next tick. A callback
-            // that throws kills its tween only; the first error is rethrown once all have run.
-            ExceptionDispatchInfo error = null;
+            // that throws kills its tween only.
             foreach (Tweener t in all.ToArray())
             {
                 if (t.killed) continue;
@@ -64,19 +61,10 @@ namespace DG.Tweening
                 else
                 {
                     try { t.Tick(Time.deltaTime); }
-                    catch (Exception e) { t.killed = true; error = error ?? ExceptionDispatchInfo.Capture(e); }
+                    catch (Exception e) { t.killed = true; EngineHost.Report(e); }
                 }
             }
             all.RemoveAll(t => t.killed);
-            if (error != null) error.Throw();
-        }
-
-        static void ResetAll()
-        {
-            all.Clear();
-            hooked = false;
-            EngineHost.FrameTick -= TickAll;
-            EngineHost.Resetting -= ResetAll;
         }
 
         void Tick(float dt)

@@ -10,10 +10,14 @@ namespace HedgehogTeam.EasyTouch
 
         static TouchDownHandler touchDown;
         static TouchUpHandler touchUp;
-        static bool hooked;
 
-        public static event TouchDownHandler On_TouchDown { add { Hook(); touchDown += value; } remove { touchDown -= value; } }
-        public static event TouchUpHandler On_TouchUp { add { Hook(); touchUp += value; } remove { touchUp -= value; } }
+        public static event TouchDownHandler On_TouchDown { add { touchDown += value; } remove { touchDown -= value; } }
+        public static event TouchUpHandler On_TouchUp { add { touchUp += value; } remove { touchUp -= value; } }
+
+        static EasyTouch()
+        {
+            EngineHost.Resetting += () => { touchDown = null; touchUp = null; };
+        }
 
         // Host hooks: a finger goes down / up on the picked object.
         public static void RaiseTouchDown(GameObject picked, int finger = 0)
@@ -24,21 +28,6 @@ namespace HedgehogTeam.EasyTouch
         public static void RaiseTouchUp(GameObject picked, int finger = 0)
         {
             if (touchUp != null) touchUp(new Gesture { pickedObject = picked, fingerIndex = finger });
-        }
-
-        static void Hook()
-        {
-            if (hooked) return;
-            hooked = true;
-            EngineHost.Resetting += Reset;
-        }
-
-        static void Reset()
-        {
-            touchDown = null;
-            touchUp = null;
-            hooked = false;
-            EngineHost.Resetting -= Reset;
         }
     }
 }

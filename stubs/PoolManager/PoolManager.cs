@@ -7,23 +7,15 @@ namespace PathologicalGames
     public static class PoolManager
     {
         public static readonly Dictionary<string, SpawnPool> Pools = new Dictionary<string, SpawnPool>();
-        static bool hooked;
+
+        static PoolManager()
+        {
+            EngineHost.Resetting += Pools.Clear;
+        }
 
         internal static void Register(SpawnPool pool)
         {
-            if (!hooked)
-            {
-                hooked = true;
-                EngineHost.Resetting += Reset;
-            }
             Pools[pool.poolName] = pool;
-        }
-
-        static void Reset()
-        {
-            Pools.Clear();
-            hooked = false;
-            EngineHost.Resetting -= Reset;
         }
     }
 }

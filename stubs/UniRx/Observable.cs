@@ -1,7 +1,6 @@
 // Stand-in for UniRx: Observable.Timer / TimerFrame counted on EngineHost.FrameTick (scaled time, main thread).
 using System;
 using System.Collections.Generic;
-using System.Runtime.ExceptionServices;
 using UnityEngine;
 
 namespace UniRx
@@ -48,7 +47,6 @@ namespace UniRx
     class TimerEntry : IDisposable
     {
         static readonly List<TimerEntry> all = new List<TimerEntry>();
-        static bool hooked;
 
         float left;
         readonly bool frames;
@@ -59,22 +57,20 @@ namespace UniRx
             left = due;
             this.frames = frames;
             this.observer = observer;
-            if (!hooked)
-            {
-                hooked = true;
-                EngineHost.FrameTick += TickAll;
-                EngineHost.Resetting += ResetAll;
-            }
             all.Add(this);
+        }
+
+        static TimerEntry()
+        {
+            EngineHost.FrameTick += TickAll;
+            EngineHost.Resetting += all.Clear;
         }
 
         public void Dispose() { observer = null; }
 
         static void TickAll()
         {
-            // Timers made inside a callback start counting on the next tick. The first error from
-            // a callback is rethrown once all timers have run.
-            ExceptionDispatchInfo error = null;
+            // Timers made inside a callback start counting on the next tick.
             foreach (TimerEntry t in all.ToArray())
             {
                 if (t.observer == null) continue;
@@ -83,18 +79,9 @@ namespace UniRx
                 IObserver<long> o = t.observer;
                 t.observer = null;
                 try { o.OnNext(0); }
-                catch (Exception e) { error = error ?? ExceptionDispatchInfo.Capture(e); }
+                catch (Exception e) { EngineHost.Report(e); }
             }
             all.RemoveAll(t => t.observer == null);
-            if (error != null) error.Throw();
-        }
-
-        static void ResetAll()
-        {
-            all.Clear();
-            hooked = false;
-            EngineHost.FrameTick -= TickAll;
-            EngineHost.Resetting -= ResetAll;
         }
     }
 }
