@@ -5,27 +5,17 @@ using System.Text;
 using UnityEngine;
 using Xunit;
 
-public class MenuTests : GameTest
+public class MenuTests : PlayTest
 {
 	static Main M { get { return Main.Instance; } }
 	static LocalDataManager Data { get { return LocalDataManager.Instance; } }
 
-	StringWriter log;
-	TextWriter stdout;
-
 	/// <summary>What the game has logged since the last call.</summary>
 	string Logged()
 	{
-		string text = log == null ? "" : log.ToString();
-		if (stdout == null) stdout = Console.Out;
-		Console.SetOut(log = new StringWriter());
+		string text = Log.ToString();
+		Log.GetStringBuilder().Clear();
 		return text;
-	}
-
-	public override void Dispose()
-	{
-		if (stdout != null) Console.SetOut(stdout);
-		base.Dispose();
 	}
 
 	static void Type(string field, string text) { GameObject.Find(field).GetComponent<UnityEngine.UI.InputField>().text = text; }
@@ -150,7 +140,7 @@ public class MenuTests : GameTest
 		Logged();
 		Type("InputField_SetNickName", typed);
 		Click("InputField_SetNickName", "EndEdit");
-		RunUntil(() => log.ToString().Contains("RegistNickName ->"), sent ? 1200 : 60);
+		RunUntil(() => Log.ToString().Contains("RegistNickName ->"), sent ? 1200 : 60);
 		Assert.Equal(sent, Logged().Contains("RegistNickName"));
 		Restart();
 		Assert.Contains("InputField_SetNickName (input): " + kept, Screen());
