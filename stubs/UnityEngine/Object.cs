@@ -67,15 +67,14 @@ namespace UnityEngine
 		{
 			GameObject source = original is Component ? (original as Component).gameObject : original as GameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-			List<Component> copies = new List<Component>();
+			List<KeyValuePair<Component, Component>> copies = new List<KeyValuePair<Component, Component>>();
 			EngineHost.deferDepth++;
 			GameObject copy;
 			try
 			{
 				copy = CloneTree(source, parent, map, copies);
 				copy.name = source.name + "(Clone)";
-				foreach (Component c in copies)
-					if (!(c is Transform)) CopyFields(FindSource(map, c), c, map);
+				foreach (KeyValuePair<Component, Component> pair in copies) CopyFields(pair.Key, pair.Value, map);
 			}
 			finally
 			{
@@ -85,14 +84,7 @@ namespace UnityEngine
 			return (T)map[original];
 		}
 
-		static Component FindSource(Dictionary<Object, Object> map, Component copy)
-		{
-			foreach (KeyValuePair<Object, Object> pair in map)
-				if (ReferenceEquals(pair.Value, copy)) return (Component)pair.Key;
-			return null;
-		}
-
-		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map, List<Component> copies)
+		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map, List<KeyValuePair<Component, Component>> copies)
 		{
 			GameObject go = new GameObject(src.name, src.activeSelf);
 			go.tag = src.tag;
@@ -107,7 +99,7 @@ namespace UnityEngine
 				if (c is Transform) continue;
 				Component nc = go.AddComponent(c.GetType());
 				map[c] = nc;
-				copies.Add(nc);
+				copies.Add(new KeyValuePair<Component, Component>(c, nc));
 			}
 			foreach (Transform child in src.transform.children.ToArray())
 				CloneTree(child.gameObject, go.transform, map, copies);
