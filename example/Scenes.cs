@@ -56,16 +56,19 @@ public static class Scenes
 		foreach (Type button in new[] { typeof(Button_Start_Offline), typeof(Button_Shop), typeof(Button_FreeGold), typeof(Button_Help), typeof(Button_Rate), typeof(Button_Share) })
 			Child(menu, button.Name).AddComponent(button);
 		main.main_Settings_Panel = Add<Main_Settings_Panel>(main.transform);
-		Add<InputField_SetNickName>(main.main_Settings_Panel.transform).gameObject.AddComponent<InputField>();
+		main.main_Settings_Panel.inputField_SetNickName = Add<InputField_SetNickName>(main.main_Settings_Panel.transform);
+		main.main_Settings_Panel.inputField_SetNickName.gameObject.AddComponent<InputField>();
 		main.main_Shop_Panel = BuildShop(main.transform);
-		main.main_Character_Panel = Add<Main_Character_Panel>(main.transform);
+		// The character select is a part of the shop panel that Button_Shop opens.
+		main.main_Character_Panel = Add<Main_Character_Panel>(main.main_Shop_Panel.transform);
 		Add<CharacterItem>(main.main_Character_Panel.transform, "CharacterItem_1");
+		Add<CharacterItem>(main.main_Character_Panel.transform, "CharacterItem_2");
 		FillAll(main);
 		main.result_Panel.text_Best.gameObject.AddComponent<LocalizationItem>();
 		main.result_Panel.ButtonReplay = main.result_Panel.Button_Retry.transform;
 		main.result_Comment_1_Panel.transform.SetParent(main.result_Panel.transform);
 		main.result_Comment_2_Panel.transform.SetParent(main.result_Panel.transform);
-		foreach (Component panel in new Component[] { main.result_Panel, main.main_Rank_Panel, main.game_Pause, main.main_Shop_Panel, main.result_Comment_1_Panel, main.result_Comment_2_Panel, main.share_PanelPopUp, main.screenShot, main.main_RewardGold, main.main_FreeGold, main.main_Help_Panel, main.result_SetNickName_Panel, main.main_Character_Panel })
+		foreach (Component panel in new Component[] { main.result_Panel, main.main_Rank_Panel, main.game_Pause, main.main_Shop_Panel, main.result_Comment_1_Panel, main.result_Comment_2_Panel, main.share_PanelPopUp, main.screenShot, main.main_RewardGold, main.main_FreeGold, main.main_Help_Panel, main.result_SetNickName_Panel })
 			panel.gameObject.SetActive(false);
 		main.Main_Tutorial_Panel.SetActive(false);
 
@@ -112,25 +115,28 @@ public static class Scenes
 
 		GamePlayManager manager = gamePlay.gamePlayManager = Add<GamePlayManager>(root);
 		manager.SugarPos = Child(root, "SugarPos").transform;
-		manager.SugarRefreshPos = Child(root, "SugarRefreshPos", true, 0, 2.5f).transform;
+		manager.SugarRefreshPos = Child(root, "SugarRefreshPos", true, -2, 2.5f).transform;
 		manager.conveyorBelt = Add<ConveyorBelt>(root);
-		// The cups' mover rests at local x 0 (CoffeCupPos.EndMove), so its holder sets the line.
+		// The cups' mover rests at local x 0 (CoffeCupPos.EndMove), so its holder sets the line. Cups
+		// are made at x 0: those made at the mover's right turn travel left past LeftAnchor, those
+		// made at its left turn shuttle right of x 0. The dispenser sits between x -3 and -1, where
+		// only the first pass under the sugar.
 		manager.coffeCupPos = Add<CoffeCupPos>(Child(root, "CupLine", true, -4.5f, 0).transform);
 		manager.coffeCupPos.LeftAnchor = Child(manager.coffeCupPos.transform, "LeftAnchor", true, 1, 0).transform;
 
 		gamePlay.touchManager = Add<TouchManager>(root);
 		gamePlay.coffeMachine = Add<CoffeMachine>(gamePlay.touchManager.transform);
 		gamePlay.coffeMachine.gameObject.AddComponent<TouchDrag>();
-		gamePlay.coffeMachine.transform.localPosition = new Vector3(0, 2, 0);
-		gamePlay.coffeMachine.Gate = Box(root, "Gate", 0, 1.5f, 7, 0.2f, false).gameObject;
+		gamePlay.coffeMachine.transform.localPosition = new Vector3(-2, 2, 0);
+		gamePlay.coffeMachine.Gate = Box(root, "Gate", -2, 1.5f, 2.4f, 0.2f, false).gameObject;
 		Box(root, "DestroyArea", 0, -3, 20, 1, true).gameObject.AddComponent<DestroyArea>();
 		Box(root, "RefreshBallArea", -3.85f, -1, 1.5f, 0.5f, true).gameObject.AddComponent<RefreshBallArea>();
 		Box(root, "RefreshCupArea", -4.3f, 0.3f, 0.2f, 2, true).gameObject.AddComponent<RefreshCupArea>();
 
 		gamePlay.sugarStartPos = Add<SugarStartPos>(root);
-		gamePlay.sugarStartPos.StartLine = Child(root, "StartLine", true, -1, 3).transform;
-		gamePlay.sugarStartPos.LeftLine = Child(root, "LeftLine", true, -3, 2.5f).transform;
-		gamePlay.sugarStartPos.RightLine = Child(root, "RightLine", true, 2, 2.5f).transform;
+		gamePlay.sugarStartPos.StartLine = Child(root, "StartLine", true, -2.9f, 3).transform;
+		gamePlay.sugarStartPos.LeftLine = Child(root, "LeftLine", true, -2.9f, 3.5f).transform;
+		gamePlay.sugarStartPos.RightLine = Child(root, "RightLine", true, -2.15f, 3.5f).transform;
 		gamePlay.HoneyPos = Child(root, "HoneyPos", true, 2, 4).transform;
 
 		gamePlay.gameClearManager = Add<GameClearManager>(root);

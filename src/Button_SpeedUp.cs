@@ -33,7 +33,7 @@ public class Button_SpeedUp : MonoBehaviour {
 
 	public void ClickButton() {
 		// Time.timeScale is global, so this speeds up every scaled timer and animation until
-		// something else resets it.
+		// GameTimelineManager's next state resets it.
 		Time.timeScale = speedUpScale;
 		CheckTimerDispose.Dispose ();
 		CheckTimerDispose = Disposable.Empty;

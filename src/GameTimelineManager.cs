@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Keeps the current phase of the game.
+/// Keeps the current phase of the game. The round stands still in GamePause and runs at normal
+/// speed in every other state.
 /// </summary>
 public class GameTimelineManager : Singleton<GameTimelineManager>
 {
@@ -20,5 +21,6 @@ public class GameTimelineManager : Singleton<GameTimelineManager>
 	public void SetState(State state)
 	{
 		currentState = state;
+		Time.timeScale = state == State.GamePause ? 0 : 1;
 	}
 }

@@ -15,6 +15,7 @@ public class Game_Pause : MonoBehaviour
 		// Touch input is turned off while paused and turned back on in Click_Resume and Click_Home.
 		GamePlay.Instance.touchManager.gameObject.SetActive(false);
 		gameObject.SetActive(true);
+		GamePlay.Instance.gameLocalDataManager.SaveLocalData();
 	}
 
 	public void Click_Replay()
@@ -26,6 +27,7 @@ public class Game_Pause : MonoBehaviour
 	{
 		gameObject.SetActive(false);
 		Singleton<GameSoundManager>.Instance.PlayClick();
+		Singleton<GameTimelineManager>.Instance.SetState(GameTimelineManager.State.GameStart);
 		Singleton<GameStartManager>.Instance.ResetGame();
 		GamePlay.Instance.touchManager.gameObject.SetActive(true);
 		// An ad failure is caught and logged so it cannot stop the return home, which has already

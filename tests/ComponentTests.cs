@@ -183,6 +183,7 @@ public class ComponentTests : GameTest
 		StartGame();
 		CharacterFXPositonController fx = Make<CharacterFXPositonController>();
 		fx.Position_FxHit = Obj("Anchor").transform;
+		fx.Position_FxHit.SetParent(fx.transform);
 		Transform hit = Pool("PoolManager").Spawn("Fx_Hit");
 		hit.SetParent(fx.Position_FxHit);
 		Transform other = Obj("Other").transform;
@@ -190,7 +191,7 @@ public class ComponentTests : GameTest
 		Object.Destroy(fx.gameObject);
 		Frames(1);
 		Assert.False(Pool("PoolManager").IsSpawned(hit));
-		Assert.True(hit.parent == null && other.parent == null);
+		Assert.True(hit != null && hit.parent == null && other != null && other.parent == null);
 	}
 
 	[Fact]

@@ -119,6 +119,8 @@ public class MenuTests : PlayTest
 		Click("Result_SetNickName_Panel", "Click_OK");
 		Assert.True(RunUntil(() => !M.result_SetNickName_Panel.gameObject.activeSelf));
 		Assert.Contains("SugarFan1", File.ReadAllText(Path.Combine(DataDir, "server.json")));
+		Click("Result_Panel", "Click_Main");
+		Assert.Contains("InputField_SetNickName (input): SugarFan1", Screen());
 		Restart();
 		Assert.Contains("InputField_SetNickName (input): SugarFan1", Screen());
 	}
@@ -179,9 +181,9 @@ public class MenuTests : PlayTest
 	public void CharacterItemSelectsItsCharacter()
 	{
 		StartGame();
-		M.main_Character_Panel.gameObject.SetActive(true);
-		Click("CharacterItem_1", "OnClick");
-		Assert.Equal(1, Data.SelectCharacterItem());
+		Click("Button_Shop", "Click_Button");
+		Click("CharacterItem_2", "OnClick");
+		Assert.Equal(2, Data.SelectCharacterItem());
 	}
 
 	[Fact]
@@ -222,7 +224,7 @@ public class MenuTests : PlayTest
 		Assert.Equal(0.2f, balance.CouponChance);
 		Assert.Contains(balance.itemList, i => i.ItemID == 2);
 		CharacterBalanceDataManager c = CharacterBalanceDataManager.Instance;
-		Assert.NotNull(c.GetData_CharacterBase(1));
+		Assert.Equal("100", c.GetData_CharacterBase(1).Character_Base.BuyGold);
 		Assert.Null(c.GetData_CharacterBase(9));
 		Assert.True(c.GetData_MobSpawn() == null && c.GetData_MapItemSpawn() == null && c.GetData_MapItem(1) == null && c.GetData_MobBalance(1) == null
 			&& c.GetData_CharacterStatus(1, 1) == null && c.GetData_Dash() == null && c.GetStartBuff() == null && c.GetinGameRewardGold() == null && c.GetPlayerCount() == null);

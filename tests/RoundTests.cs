@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using HedgehogTeam.EasyTouch;
@@ -191,6 +192,32 @@ public class RoundTests : PlayTest
 	}
 
 	[Fact]
+	public void CupsThatCatchSugarLeaveAndAHeldPourEndsTheRound()
+	{
+		StartRound();
+		EasyTouch.RaiseTouchDown(GameObject.Find("CoffeMachine"));
+		Frames(90);
+		Cup[] caught = Cups().Where(c => c.IsInSugar).ToArray();
+		Assert.NotEmpty(caught);
+		HashSet<Cup> left = new HashSet<Cup>();
+		Assert.True(RunUntil(() => { left.UnionWith(caught.Where(c => !c.gameObject.activeSelf)); return left.Count == caught.Length; }, 360));
+		Assert.True(RunUntil(() => Main.Instance.result_Panel.gameObject.activeSelf, 1200));
+	}
+
+	[Fact]
+	public void SugarReusedInASecondRoundFalls()
+	{
+		StartRound();
+		Frames(60);
+		GameOverByKey();
+		Click("Result_Panel", "Click_Main_ResetGameSaveData");
+		Click("Button_Start_Offline", "Click_Button");
+		for (int i = 0; i < 60; i++) Field.DeleteBall();
+		Frames(90);
+		Assert.All(Visible(), s => Assert.InRange(s.transform.position.y, 1.6f, 1.8f));
+	}
+
+	[Fact]
 	public void SpeedUpShowsAfterItsWaitAndSpeedsUpTime()
 	{
 		StartRound();
@@ -199,22 +226,35 @@ public class RoundTests : PlayTest
 		Click("Button_SpeedUp", "ClickButton");
 		Assert.Equal(5f, Time.timeScale);
 		Assert.False(SpeedUp());
+		GameOverByKey();
+		Click("Result_Panel", "Click_Main_ResetGameSaveData");
+		Click("Button_Start_Offline", "Click_Button");
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
-	public void PausePanelResumesOrGoesHome()
+	public void PausePanelStandsStillResumesOrGoesHomeWithTheGold()
 	{
 		StartRound();
 		Assert.True(RunUntil(Bubble, 150));
 		Click("ButtonPause", "ClickButton");
 		Assert.True(Shown("Game_Pause"));
 		Assert.False(Shown("CoffeMachine"));
+		float x = Field.coffeCupPos.transform.position.x;
+		Frames(300);
+		Assert.Equal(x, Field.coffeCupPos.transform.position.x);
 		Click("Game_Pause", "Click_Resume");
 		Assert.False(Shown("Game_Pause"));
 		Assert.True(Shown("CoffeMachine"));
+		Frames(1);
+		Assert.NotEqual(x, Field.coffeCupPos.transform.position.x);
+		Assert.True(RunUntil(() => Score.currentGold > 1, 300));
+		int gold = Score.currentGold;
 		Click("ButtonPause", "ClickButton");
 		Click("Game_Pause", "Click_Home");
 		Assert.True(Shown("Main_Panel"));
+		Assert.Contains("Text_Gold: " + gold, Screen());
+		Assert.Equal(1f, Time.timeScale);
 		Click("Button_Start_Offline", "Click_Button");
 		Assert.True(Shown("CoffeMachine"), "the machine stays off after Home");
 	}

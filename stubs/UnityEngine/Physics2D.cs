@@ -72,12 +72,12 @@ namespace UnityEngine
 			return body == null || body.isKinematic;
 		}
 
-		/// <summary>A body resting on a solid collider rides along with it; otherwise it falls until it lands on one.</summary>
+		/// <summary>A body resting on a solid collider (its bottom on the collider's top) rides along with it; otherwise it falls until it lands on one.</summary>
 		static void Move(Rigidbody2D body, Collider2D self, List<Collider2D> live, float dt)
 		{
 			Rect r = self.WorldRect;
 			Collider2D support = body.support;
-			if (support != null && live.Contains(support) && Overlaps(r.xMin, r.xMax, support.WorldRect))
+			if (support != null && live.Contains(support) && Overlaps(r.xMin, r.xMax, support.WorldRect) && Math.Abs(r.yMin - support.WorldRect.yMax) < 0.01f)
 			{
 				body.transform.position += support.transform.position - body.supportPosition;
 				body.supportPosition = support.transform.position;
