@@ -122,7 +122,7 @@ public class AdsTickManager : MonoBehaviour
 
         if (ES2.Exists("LocalData_" + (string)Singleton<AppSwitch>.Instance.AppID + ".es?tag=DataAdsTick_" + key))
         {
-            result = ES2.Load<string>("LocalData_" + (string)Singleton<AppSwitch>.Instance.AppID + ".es?tag=DataAdsTick_" + key);
+            result = ES2.Load<string>("LocalData_" + (string)Singleton<AppSwitch>.Instance.AppID + ".es?tag=DataAdsTick_" + key + "&encrypt=true");
         }
 
         return result;
@@ -130,7 +130,7 @@ public class AdsTickManager : MonoBehaviour
 
     public void SetData(string key, string data)
     {
-        // Saves are encrypted, but GetData reads without an encrypt tag.
+        // Saves are encrypted, and GetData reads with the same encrypt tag.
         ES2.Save<string>(data, "LocalData_" + (string)Singleton<AppSwitch>.Instance.AppID + ".es?tag=DataAdsTick_" + key + "&encrypt=true");
     }
 }

@@ -19,10 +19,11 @@ public class CharacterFXPositonController : MonoBehaviour
 		if(Position_FxGun != null)
 		{
 			int count = Position_FxGun.childCount;
-			for(int i = 0; i < count; i++)
+			for(int i = count - 1; i >= 0; i--)
 			{
 				// Only children the pool tracks are despawned; other children are just detached in
-				// the second pass.
+				// the second pass. The loop runs from the last child, so a despawn that reparents a
+				// child shifts none that are still to come.
 				if(PoolManager.Pools["PoolManager"].IsSpawned(Position_FxGun.GetChild(i)))
 				{
 					PoolManager.Pools["PoolManager"].Despawn(Position_FxGun.GetChild(i));
@@ -42,7 +43,7 @@ public class CharacterFXPositonController : MonoBehaviour
 		if(Position_FxDash != null)
 		{
 			int count = Position_FxDash.childCount;
-			for(int i = 0; i < count; i++)
+			for(int i = count - 1; i >= 0; i--)
 			{
 				if(PoolManager.Pools["PoolManager"].IsSpawned(Position_FxDash.GetChild(i)))
 				{
@@ -60,7 +61,7 @@ public class CharacterFXPositonController : MonoBehaviour
 		if(Position_FxHit != null)
 		{
 			int count = Position_FxHit.childCount;
-			for(int i = 0; i < count; i++)
+			for(int i = count - 1; i >= 0; i--)
 			{
 				if(PoolManager.Pools["PoolManager"].IsSpawned(Position_FxHit.GetChild(i)))
 				{
@@ -79,7 +80,7 @@ public class CharacterFXPositonController : MonoBehaviour
 		if(Position_FxHeal != null)
 		{
 			int count = Position_FxHeal.childCount;
-			for(int i = 0; i < count; i++)
+			for(int i = count - 1; i >= 0; i--)
 			{
 				if(PoolManager.Pools["PoolManager"].IsSpawned(Position_FxHeal.GetChild(i)))
 				{
@@ -97,7 +98,7 @@ public class CharacterFXPositonController : MonoBehaviour
 		if(Position_FxLvUp != null)
 		{
 			int count = Position_FxLvUp.childCount;
-			for(int i = 0; i < count; i++)
+			for(int i = count - 1; i >= 0; i--)
 			{
 				if(PoolManager.Pools["PoolManager"].IsSpawned(Position_FxLvUp.GetChild(i)))
 				{

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UniRx;
+using System.Globalization;
 
 /// <summary>
 /// Counts hits that each land within comboTime of the previous one, and lights one image per combo
@@ -29,8 +30,8 @@ public class ComboManager : MonoBehaviour
     public void Reset()
     {
         comboCount = 0;
-        comboTime = float.Parse(Singleton<BalanceDataManager>.Instance.GetData("comboTime"));
-        comboDamage = float.Parse(Singleton<BalanceDataManager>.Instance.GetData("comboDamage"));
+        comboTime = float.Parse(Singleton<BalanceDataManager>.Instance.GetData("comboTime"), CultureInfo.InvariantCulture);
+        comboDamage = float.Parse(Singleton<BalanceDataManager>.Instance.GetData("comboDamage"), CultureInfo.InvariantCulture);
 
         foreach(GameObject img in ComboImgs)
         {
@@ -76,6 +77,12 @@ public class ComboManager : MonoBehaviour
     void Start()
     {
         
+    }
+
+    // A combo window still running when this object goes is ended with it.
+    void OnDestroy()
+    {
+        timer.Dispose();
     }
 
     // Update is called once per frame

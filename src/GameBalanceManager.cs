@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using PathologicalGames;
 
@@ -36,8 +37,8 @@ public class GameBalanceManager : MonoBehaviour
         speedUp = JsonFx.Json.JsonReader.Deserialize<GameBalanceData_SpeedUp>(Singleton<BalanceDataManager>.Instance.GetData("SpeedUp")).SpeedUp;
         ColorRGB = JsonFx.Json.JsonReader.Deserialize<GameBalanceData_ColorRGB>(Singleton<BalanceDataManager>.Instance.GetData("ColorRGB")).ColorRGB;
         Balance = JsonFx.Json.JsonReader.Deserialize<GameBalanceData_Balance>(Singleton<BalanceDataManager>.Instance.GetData("Balance")).Balance;
-        // float.Parse uses the current culture, so the decimal separator depends on device locale.
-        CouponChance = float.Parse(Singleton<BalanceDataManager>.Instance.GetData("CouponChance"));
+        // Balance data writes decimals with a point, so it is read the same under every device locale.
+        CouponChance = float.Parse(Singleton<BalanceDataManager>.Instance.GetData("CouponChance"), CultureInfo.InvariantCulture);
 
         // The item list comes from local data, not the remote balance data.
         itemList = Singleton<LocalDataManager>.Instance.GetItemList();

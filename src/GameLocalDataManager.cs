@@ -139,7 +139,7 @@ public class GameLocalDataManager : MonoBehaviour
 		// are not found.
 		if (ES2.Exists("GameSaveData_" + Singleton<AppSwitch>.Instance.AppID + ".es?tag=GameData_" + Singleton<InstantDeviceID>.Instance.GetDeviceID() + "_" + key))
 		{
-			data = ES2.Load<string>("GameSaveData_" + Singleton<AppSwitch>.Instance.AppID + ".es?tag=GameData_" + Singleton<InstantDeviceID>.Instance.GetDeviceID() + "_" + key);
+			data = ES2.Load<string>("GameSaveData_" + Singleton<AppSwitch>.Instance.AppID + ".es?tag=GameData_" + Singleton<InstantDeviceID>.Instance.GetDeviceID() + "_" + key + "&encrypt=true");
 		}
 
 		return data;
@@ -147,8 +147,7 @@ public class GameLocalDataManager : MonoBehaviour
 
 	public void SetData(string key, string data)
 	{
-		// Saved with encryption on, while GetData reads with the same file and tag but without
-		// that flag.
+		// Saved with encryption on, and GetData reads the same file and tag with that flag.
 		ES2.Save(data, "GameSaveData_" + Singleton<AppSwitch>.Instance.AppID + ".es?tag=GameData_" + Singleton<InstantDeviceID>.Instance.GetDeviceID() + "_" + key + "&encrypt=true");
 	}
 }

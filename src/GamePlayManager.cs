@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using PathologicalGames;
 using DG.Tweening;
 
@@ -156,7 +157,7 @@ public class GamePlayManager : MonoBehaviour
 		do
 		{
 			level++;
-			sum += float.Parse(GamePlay.Instance.gameBalanceManager.lvData[0]) + level * float.Parse(GamePlay.Instance.gameBalanceManager.lvData[1]) * (level * float.Parse(GamePlay.Instance.gameBalanceManager.lvData[2]));
+			sum += float.Parse(GamePlay.Instance.gameBalanceManager.lvData[0], CultureInfo.InvariantCulture) + level * float.Parse(GamePlay.Instance.gameBalanceManager.lvData[1], CultureInfo.InvariantCulture) * (level * float.Parse(GamePlay.Instance.gameBalanceManager.lvData[2], CultureInfo.InvariantCulture));
 		}
 		while (score >= sum);
 
@@ -176,9 +177,9 @@ public class GamePlayManager : MonoBehaviour
 
 		// Speed is negative and grows by speedUp[1] per level past the first, capped at
 		// -speedUp[2]. For example, with values 1, 0.5 and 3, level 5 gives -3.
-		float newSpeed = -float.Parse(GamePlay.Instance.gameBalanceManager.speedUp[0]) + -float.Parse(GamePlay.Instance.gameBalanceManager.speedUp[1]) * (level - 1);
+		float newSpeed = -float.Parse(GamePlay.Instance.gameBalanceManager.speedUp[0], CultureInfo.InvariantCulture) + -float.Parse(GamePlay.Instance.gameBalanceManager.speedUp[1], CultureInfo.InvariantCulture) * (level - 1);
 
-		if (newSpeed < -float.Parse(GamePlay.Instance.gameBalanceManager.speedUp[2])) newSpeed = -float.Parse(GamePlay.Instance.gameBalanceManager.speedUp[2]);
+		if (newSpeed < -float.Parse(GamePlay.Instance.gameBalanceManager.speedUp[2], CultureInfo.InvariantCulture)) newSpeed = -float.Parse(GamePlay.Instance.gameBalanceManager.speedUp[2], CultureInfo.InvariantCulture);
 
 		coffeCupPos.speed = newSpeed;
 		conveyorBelt.speed = newSpeed;

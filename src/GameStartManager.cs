@@ -200,17 +200,18 @@ public class GameStartManager : Singleton<GameStartManager>
 			GamePlay.Instance.gamePlayManager.SugarList[i].Reset();
 		}
 		
-		for(int i=0;i<GamePlay.Instance.gamePlayManager.SugarPos.childCount;i++)
+		for(int i=GamePlay.Instance.gamePlayManager.SugarPos.childCount-1;i>=0;i--)
 		{
 			// Only children the pool reports as spawned are despawned, so non-pooled children stay
-			// in place.
+			// in place. The loop runs from the last child, so a despawn that reparents a child
+			// shifts none that are still to come.
 			if(PoolManager.Pools["GamePlayPoolManager"].IsSpawned(GamePlay.Instance.gamePlayManager.SugarPos.GetChild(i)))
 				PoolManager.Pools["GamePlayPoolManager"].Despawn(GamePlay.Instance.gamePlayManager.SugarPos.GetChild(i));
 		}
 		
 		// Cup movement is stopped before its children are despawned.
 		GamePlay.Instance.gamePlayManager.coffeCupPos.EndMove();
-		for(int i=0;i<GamePlay.Instance.gamePlayManager.coffeCupPos.transform.childCount; i++)
+		for(int i=GamePlay.Instance.gamePlayManager.coffeCupPos.transform.childCount-1;i>=0;i--)
 		{
 			if(PoolManager.Pools["GamePlayPoolManager"].IsSpawned(GamePlay.Instance.gamePlayManager.coffeCupPos.transform.GetChild(i)))
 				PoolManager.Pools["GamePlayPoolManager"].Despawn(GamePlay.Instance.gamePlayManager.coffeCupPos.transform.GetChild(i));

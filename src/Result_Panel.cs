@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
 using DG.Tweening;
@@ -369,7 +370,7 @@ public class Result_Panel : MonoBehaviour
         boxHoneyCount.text = count.ToString();
 
         // Example with a box size of 10: a count of 7 fills 0.7 of the bar.
-        HoneyBoxProgressBar.value = (float)count / float.Parse(GamePlay.Instance.gameBalanceManager.resultCoinBox[0]);
+        HoneyBoxProgressBar.value = (float)count / float.Parse(GamePlay.Instance.gameBalanceManager.resultCoinBox[0], CultureInfo.InvariantCulture);
     }
 
     public ObscuredInt SaveScore = 0;

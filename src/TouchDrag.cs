@@ -28,7 +28,7 @@ public class TouchDrag : MonoBehaviour {
 
 	void On_TouchDown( Gesture gesture)
 	{
-		// Only touches that pick this object open or close the machine.
+		// Only touches that pick this object open the machine.
 		if( gesture.pickedObject == gameObject ){
 			fingerIndex = gesture.fingerIndex;
 			GamePlay.Instance.coffeMachine.Open ();
@@ -36,8 +36,8 @@ public class TouchDrag : MonoBehaviour {
 	}
 	void On_TouchUp( Gesture gesture)
 	{
-		if( gesture.pickedObject == gameObject ){
-			fingerIndex = gesture.fingerIndex;
+		// The finger that opened the machine closes it, wherever it is lifted.
+		if( gesture.fingerIndex == fingerIndex ){
 			GamePlay.Instance.coffeMachine.Close ();
 		}
 	}

@@ -188,10 +188,12 @@ public class ComponentTests : GameTest
 		hit.SetParent(fx.Position_FxHit);
 		Transform other = Obj("Other").transform;
 		other.SetParent(fx.Position_FxHit);
+		Transform hit2 = Pool("PoolManager").Spawn("Fx_Hit");
+		hit2.SetParent(fx.Position_FxHit);
 		Object.Destroy(fx.gameObject);
 		Frames(1);
-		Assert.False(Pool("PoolManager").IsSpawned(hit));
-		Assert.True(hit != null && hit.parent == null && other != null && other.parent == null);
+		Assert.False(Pool("PoolManager").IsSpawned(hit) || Pool("PoolManager").IsSpawned(hit2));
+		Assert.True(hit != null && hit.parent == Pool("PoolManager").transform && hit2 != null && other != null && other.parent == null);
 	}
 
 	[Fact]

@@ -126,8 +126,10 @@ public class RoundTests : PlayTest
 	[InlineData(55, 3, -5f)]
 	[InlineData(404, 9, -8f)]
 	[InlineData(510, 10, -8f)]
-	public void LevelUpSpeedsUpCupsAndSaves(int score, int level, float speed)
+	[InlineData(26, 2, -4.5f, "de-DE")]
+	public void LevelUpSpeedsUpCupsAndSaves(int score, int level, float speed, string locale = "")
 	{
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo(locale);
 		StartRound();
 		Score.currentScore = score - 1;
 		Score.AddScore(1);
@@ -136,6 +138,16 @@ public class RoundTests : PlayTest
 		Assert.Equal(speed, Field.coffeCupPos.speed);
 		Assert.Equal(speed, Field.conveyorBelt.speed);
 		Assert.Equal(level > 1, SavedRound().Contains("\"Level\":" + level));
+	}
+
+	[Fact]
+	public void FingerLiftedOffTheMachineClosesIt()
+	{
+		StartRound();
+		EasyTouch.RaiseTouchDown(GameObject.Find("CoffeMachine"));
+		Assert.False(Shown("Gate"));
+		EasyTouch.RaiseTouchUp(null);
+		Assert.True(Shown("Gate"));
 	}
 
 	[Fact]
@@ -249,10 +261,13 @@ public class RoundTests : PlayTest
 		Frames(1);
 		Assert.NotEqual(x, Field.coffeCupPos.transform.position.x);
 		Assert.True(RunUntil(() => Score.currentGold > 1, 300));
+		Assert.True(RunUntil(() => Cups().Length > 1, 600));
 		int gold = Score.currentGold;
 		Click("ButtonPause", "ClickButton");
 		Click("Game_Pause", "Click_Home");
 		Assert.True(Shown("Main_Panel"));
+		Assert.Equal(0, Field.SugarPos.childCount);
+		Assert.Empty(Cups());
 		Assert.Contains("Text_Gold: " + gold, Screen());
 		Assert.Equal(1f, Time.timeScale);
 		Click("Button_Start_Offline", "Click_Button");

@@ -4,8 +4,8 @@ using UnityEngine;
 
 namespace PathologicalGames
 {
-    // Set up in the scene: poolName and the (inactive) prefabs kept in the scene. Despawn only
-    // deactivates, so an instance stays where its caller put it.
+    // Set up in the scene: poolName and the (inactive) prefabs kept in the scene. Despawn
+    // deactivates an instance and takes it back under the pool.
     public class SpawnPool : MonoBehaviour
     {
         public string poolName;
@@ -65,6 +65,7 @@ namespace PathologicalGames
         {
             if (instance == null || !spawned.Remove(instance)) return;
             instance.gameObject.SetActive(false);
+            instance.SetParent(transform, false);
             string key = prefabOf[instance];
             if (!despawned.ContainsKey(key)) despawned[key] = new List<Transform>();
             despawned[key].Add(instance);
