@@ -120,9 +120,9 @@ public class AdsTickManager : MonoBehaviour
         // no cooldown.
         string result = "0";
 
-        if (ES2.Exists("LocalData_" + (string)Singleton<AppSwitch>.Instance.AppID + ".es?tag=DataAdsTick_" + key))
+        if (ES2.Exists("LocalData_" + Singleton<AppSwitch>.Instance.AppID + ".es?tag=DataAdsTick_" + key))
         {
-            result = ES2.Load<string>("LocalData_" + (string)Singleton<AppSwitch>.Instance.AppID + ".es?tag=DataAdsTick_" + key + "&encrypt=true");
+            result = ES2.Load<string>("LocalData_" + Singleton<AppSwitch>.Instance.AppID + ".es?tag=DataAdsTick_" + key + "&encrypt=true");
         }
 
         return result;
@@ -131,6 +131,6 @@ public class AdsTickManager : MonoBehaviour
     public void SetData(string key, string data)
     {
         // Saves are encrypted, and GetData reads with the same encrypt tag.
-        ES2.Save<string>(data, "LocalData_" + (string)Singleton<AppSwitch>.Instance.AppID + ".es?tag=DataAdsTick_" + key + "&encrypt=true");
+        ES2.Save<string>(data, "LocalData_" + Singleton<AppSwitch>.Instance.AppID + ".es?tag=DataAdsTick_" + key + "&encrypt=true");
     }
 }

@@ -130,7 +130,7 @@ public class CoffeCupPos : MonoBehaviour {
 		// Stops at the first entry above the current level, so ColorRGB must be sorted by lv
 		// ascending.
 		foreach (GameBalanceData_ColorRGB_Item temp in GamePlay.Instance.gameBalanceManager.ColorRGB) {
-			if( temp.lv <= (int) Singleton<GameScoreManager>.Instance.currentLevel ){
+			if( temp.lv <= Singleton<GameScoreManager>.Instance.currentLevel ){
 				cupBList.Add (temp);
 				sum2 += temp.chance;
 
@@ -160,7 +160,7 @@ public class CoffeCupPos : MonoBehaviour {
 		temp2.CheckCoupon ();
 		// At least one unlocked colour must have a positive chance; cuprgb is read without a null
 		// check.
-		temp2.Images_Cup.color = new Color32((byte)cuprgb.r,(byte)cuprgb.g,(byte)cuprgb.b,(byte)255);
+		temp2.Images_Cup.color = new Color32((byte)cuprgb.r,(byte)cuprgb.g,(byte)cuprgb.b,255);
 		
 	}
 

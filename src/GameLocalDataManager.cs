@@ -42,12 +42,10 @@ public class GameLocalDataManager : MonoBehaviour
 	public void SaveGameDatas()
 	{
 		GameSaveData_Root root = new GameSaveData_Root();
-		// Values round-trip through ToString and int.Parse to turn the ObscuredInt fields into
-		// plain ints for the JSON.
-		root.Coffe = int.Parse(Singleton<GameScoreManager>.Instance.currentHoney.ToString());
-		root.Score = int.Parse(Singleton<GameScoreManager>.Instance.currentScore.ToString());
-		root.BallCount = int.Parse(Singleton<GameScoreManager>.Instance.currentBall.ToString());
-		root.Level = int.Parse(Singleton<GameScoreManager>.Instance.currentLevel.ToString());
+		root.Coffe = Singleton<GameScoreManager>.Instance.currentHoney;
+		root.Score = Singleton<GameScoreManager>.Instance.currentScore;
+		root.BallCount = Singleton<GameScoreManager>.Instance.currentBall;
+		root.Level = Singleton<GameScoreManager>.Instance.currentLevel;
 
 		root.Balls = new List<GameSaveData_Ball>();
 		// Only sugar still spawned in "GamePlayPoolManager" and neither deleted nor already scored

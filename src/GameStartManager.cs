@@ -48,7 +48,7 @@ public class GameStartManager : Singleton<GameStartManager>
 		// show the loading view.
 		if( rCode == ResponseCode.Success || rCode == ResponseCode.AlreadyUser )
 		{
-			RES_GetGhostPlay rData = (RES_GetGhostPlay)JsonReader.Deserialize<RES_GetGhostPlay>( rDataStr );
+			RES_GetGhostPlay rData = JsonReader.Deserialize<RES_GetGhostPlay>( rDataStr );
 			ghostData = rData;
 			string nickName = InstantDeviceID.Instance.GetNickName();
 			// Drops every entry equal to this player's own nickname; the i-- keeps the index on

@@ -66,7 +66,7 @@ public class InputField_SetNickName : MonoBehaviour
 	{
 		if( rCode == ResponseCode.Success )
 		{
-			RES_RegistNickName rData = (RES_RegistNickName)JsonReader.Deserialize<RES_RegistNickName>( rDataStr );
+			RES_RegistNickName rData = JsonReader.Deserialize<RES_RegistNickName>( rDataStr );
 			// Stores the field text only after the server reports success; EndEdit wrote the name,
 			// cut to 9 characters, back to the field before the request.
 			InstantDeviceID.Instance.SetNickName(this.GetComponent<InputField>().text);

@@ -184,7 +184,7 @@ public class Result_Panel : MonoBehaviour
     {
         // This runs before the best score is read back, so the Best label already includes this
         // run.
-        Singleton<LocalDataManager>.Instance.SetBestScore((int)Singleton<GameScoreManager>.Instance.currentScore);
+        Singleton<LocalDataManager>.Instance.SetBestScore(Singleton<GameScoreManager>.Instance.currentScore);
 
         text_Score.text = Singleton<GameScoreManager>.Instance.currentScore.ToString();
 
@@ -198,8 +198,8 @@ public class Result_Panel : MonoBehaviour
         // then animates it upward.
         SetHoneyBoxCount(myHoneyCount);
 
-        itemGetCount = (myHoneyCount + (int)Singleton<GameScoreManager>.Instance.currentHoney) / int.Parse(GamePlay.Instance.gameBalanceManager.resultCoinBox[0]);
-        int resetHoneyCount = (myHoneyCount + (int)Singleton<GameScoreManager>.Instance.currentHoney) % int.Parse(GamePlay.Instance.gameBalanceManager.resultCoinBox[0]);
+        itemGetCount = (myHoneyCount + Singleton<GameScoreManager>.Instance.currentHoney) / int.Parse(GamePlay.Instance.gameBalanceManager.resultCoinBox[0]);
+        int resetHoneyCount = (myHoneyCount + Singleton<GameScoreManager>.Instance.currentHoney) % int.Parse(GamePlay.Instance.gameBalanceManager.resultCoinBox[0]);
 
         Singleton<LocalDataManager>.Instance.SetHoney(resetHoneyCount);
     }
@@ -277,11 +277,11 @@ public class Result_Panel : MonoBehaviour
     public IEnumerator PlayHoneyBox_Coroutine()
     {
         // With no honey the jar animation and payout are skipped, but the menu still appears.
-        if ((int)Singleton<GameScoreManager>.Instance.currentHoney > 0)
+        if (Singleton<GameScoreManager>.Instance.currentHoney > 0)
         {
             yield return new WaitForSeconds(1f);
 
-            for (int i = 0; i < (int)Singleton<GameScoreManager>.Instance.currentHoney; i++)
+            for (int i = 0; i < Singleton<GameScoreManager>.Instance.currentHoney; i++)
             {
                 // Counts the label down by one for each icon launched.
                 text_Honey.text = (int.Parse(text_Honey.text) - 1).ToString();
@@ -306,9 +306,9 @@ public class Result_Panel : MonoBehaviour
 
                 // Above 10 honey the whole stream takes about 2 seconds; otherwise each icon waits
                 // 0.1 seconds.
-                if ((int)Singleton<GameScoreManager>.Instance.currentHoney > 10)
+                if (Singleton<GameScoreManager>.Instance.currentHoney > 10)
                 {
-                    yield return new WaitForSeconds(2f / (int)Singleton<GameScoreManager>.Instance.currentHoney);
+                    yield return new WaitForSeconds(2f / Singleton<GameScoreManager>.Instance.currentHoney);
                 }
                 else
                 {
@@ -370,7 +370,7 @@ public class Result_Panel : MonoBehaviour
         boxHoneyCount.text = count.ToString();
 
         // Example with a box size of 10: a count of 7 fills 0.7 of the bar.
-        HoneyBoxProgressBar.value = (float)count / float.Parse(GamePlay.Instance.gameBalanceManager.resultCoinBox[0], CultureInfo.InvariantCulture);
+        HoneyBoxProgressBar.value = count / float.Parse(GamePlay.Instance.gameBalanceManager.resultCoinBox[0], CultureInfo.InvariantCulture);
     }
 
     public ObscuredInt SaveScore = 0;

@@ -23,7 +23,7 @@ public class Share_PanelPopUp : MonoBehaviour {
 
 	public void Show(){
 		// Opens only on a new best: a score equal to the stored best does not show the panel.
-		if ((int)Singleton<GameScoreManager>.Instance.currentScore > Singleton<LocalDataManager>.Instance.GetBestScore()) {
+		if (Singleton<GameScoreManager>.Instance.currentScore > Singleton<LocalDataManager>.Instance.GetBestScore()) {
 			ShowForce();
 		}
 	}
@@ -55,9 +55,9 @@ public class Share_PanelPopUp : MonoBehaviour {
 	public void ShareImage_Facebook()
 	{
 		Singleton<FirebaseAnalyticsManager>.Instance.LogEvent("ShareImage_Facebook");
-		shareUrl=(string)Singleton<StaticSet>.Instance.OpenURLStore;
+		shareUrl=Singleton<StaticSet>.Instance.OpenURLStore;
 
-		shareText=(string)Singleton<StaticSet>.Instance.AppName;
+		shareText=Singleton<StaticSet>.Instance.AppName;
 		LCSocialShareUtil.Share (LCSocialShareUtil.Type.Facebook,shareText ,shareUrl);
 		ShareStart ();
 	}
@@ -67,8 +67,8 @@ public class Share_PanelPopUp : MonoBehaviour {
 				// Update only runs while the object is active, so the panel must be on for the
 				// share result to be polled.
 				this.gameObject.SetActive(true);
-				shareUrl=(string)Singleton<StaticSet>.Instance.OpenURLStoreForShare;
-				shareText=(string)Singleton<StaticSet>.Instance.AppName;
+				shareUrl=Singleton<StaticSet>.Instance.OpenURLStoreForShare;
+				shareText=Singleton<StaticSet>.Instance.AppName;
 
 				LCSocialShareUtil.Share (LCSocialShareUtil.Type.Any, shareText, shareUrl);
 				ShareStart ();

@@ -16,7 +16,7 @@ public class Title : MonoBehaviour {
 	void Start () {
 		Observable.TimerFrame (2).Subscribe ((_) => {
 			// Scene name is "GameStart" followed by the configured SceneName.
-			SceneManager.LoadScene ("GameStart"+(string)Singleton<StaticSet>.Instance.SceneName );
+			SceneManager.LoadScene ("GameStart"+Singleton<StaticSet>.Instance.SceneName );
 		});
 	}
 
