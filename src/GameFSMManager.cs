@@ -9,8 +9,7 @@ public class GameFSMManager : MonoBehaviour
     /// </summary>
     public Transform Spawn(string prefabName)
     {
-		Transform obj = PoolManager.Pools["PoolManager"].Spawn(prefabName);
-        return obj;
+		return PoolManager.Pools["PoolManager"].Spawn(prefabName);
     }
 
     public void Despawn(Transform tr)

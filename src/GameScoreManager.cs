@@ -59,8 +59,6 @@ public class GameScoreManager : Singleton<GameScoreManager> {
 			GamePlay.Instance.gameLocalDataManager.SaveLocalData();
 			GamePlay.Instance.gameLocalDataManager.SaveGameDatas();
 		}
-
-		return;
 	}
 
 	/// <summary>

@@ -48,8 +48,7 @@ public class GameStartManager : Singleton<GameStartManager>
 		// show the loading view.
 		if( rCode == ResponseCode.Success || rCode == ResponseCode.AlreadyUser )
 		{
-			RES_GetGhostPlay rData = JsonReader.Deserialize<RES_GetGhostPlay>( rDataStr );
-			ghostData = rData;
+			ghostData = JsonReader.Deserialize<RES_GetGhostPlay>( rDataStr );
 			string nickName = InstantDeviceID.Instance.GetNickName();
 			// Drops every entry equal to this player's own nickname; the i-- keeps the index on
 			// the element that shifted into the removed slot, so adjacent duplicates are all
