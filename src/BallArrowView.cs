@@ -86,10 +86,10 @@ public class BallArrowView : MonoBehaviour
 
     private float AngleBetweenVector2(Vector2 vec1, Vector2 vec2)
     {
-        Vector2 diference = vec2 - vec1;
+        Vector2 difference = vec2 - vec1;
         // Vector2.Angle has no sign, so a downward difference gives a negative angle.
         float sign = (vec2.y < vec1.y) ? -1.0f : 1.0f;
-        return Vector2.Angle(Vector2.right, diference) * sign;
+        return Vector2.Angle(Vector2.right, difference) * sign;
     }
 
     public void ShowGuideBallList()

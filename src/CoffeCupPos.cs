@@ -15,7 +15,7 @@ public class CoffeCupPos : MonoBehaviour {
 	private Tweener tween;
 
 	private List<Transform> cups = new List<Transform>();
-	private List<GameBalanceData_ColorRGB_Item> cupBList = new List<GameBalanceData_ColorRGB_Item> ();
+	private List<GameBalanceData_ColorRGB_Item> cupColorList = new List<GameBalanceData_ColorRGB_Item> ();
 
 	public void StartMove()
 	{
@@ -70,20 +70,20 @@ public class CoffeCupPos : MonoBehaviour {
 		// goodGold, others badGold.
 		for (int i = 0; i < cups.Count; i++) {
 			if (cups[i].position.x <= deleteCupPos.x && PoolManager.Pools ["GamePlayPoolManager"].IsSpawned (cups [i])) {
-				var cup2 = cups [i].GetComponent<Cup> ();
+				var cup = cups [i].GetComponent<Cup> ();
 
 
-				if (!cup2.IsInSugar) {
-					GamePlay.Instance.speech_bubble.Play_ToBad (cup2.badGold);
-					GamePlay.Instance.gameLocalDataManager.AddCoin (cup2.badGold);
-					Singleton<GameScoreManager> .Instance.AddGold (cup2.badGold);
+				if (!cup.IsInSugar) {
+					GamePlay.Instance.speech_bubble.Play_ToBad (cup.badGold);
+					GamePlay.Instance.gameLocalDataManager.AddCoin (cup.badGold);
+					Singleton<GameScoreManager> .Instance.AddGold (cup.badGold);
 				} else {
-					GamePlay.Instance.speech_bubble.Play_Good (cup2.goodGold);
-					GamePlay.Instance.gameLocalDataManager.AddCoin (cup2.goodGold);
-					Singleton<GameScoreManager> .Instance.AddGold (cup2.goodGold);
+					GamePlay.Instance.speech_bubble.Play_Good (cup.goodGold);
+					GamePlay.Instance.gameLocalDataManager.AddCoin (cup.goodGold);
+					Singleton<GameScoreManager> .Instance.AddGold (cup.goodGold);
 				}
 
-				if (cup2.IsCoupon == 2) {
+				if (cup.IsCoupon == 2) {
 				}
 
 
@@ -101,16 +101,16 @@ public class CoffeCupPos : MonoBehaviour {
 		int sum = 0;
 		// Weighted pick: chances 3 and 1 give sum 4; rolls 0-2 pick the first, 3 the second. An
 		// empty list leaves cid 0.
-		foreach (PData_Item temp in GamePlay.Instance.gameBalanceManager.itemList) {
-			sum += GamePlay.Instance.gameBalanceManager.Balance[temp.ItemID % 100].chance;
+		foreach (PData_Item item in GamePlay.Instance.gameBalanceManager.itemList) {
+			sum += GamePlay.Instance.gameBalanceManager.Balance[item.ItemID % 100].chance;
 		}
 		int random = UnityEngine.Random.Range (0, sum);
 		sum = 0;
-		foreach (PData_Item temp in GamePlay.Instance.gameBalanceManager.itemList) {
-			sum += GamePlay.Instance.gameBalanceManager.Balance[temp.ItemID % 100].chance;
+		foreach (PData_Item item in GamePlay.Instance.gameBalanceManager.itemList) {
+			sum += GamePlay.Instance.gameBalanceManager.Balance[item.ItemID % 100].chance;
 			if( random < sum )
 			{
-				cid = temp.ItemID % 100;
+				cid = item.ItemID % 100;
 				break;
 			}
 		}
@@ -123,44 +123,44 @@ public class CoffeCupPos : MonoBehaviour {
 		t.localScale = new Vector3 (1, 1, 1);
 		cups.Add(t);
 		GameBalanceData_ColorRGB_Item cuprgb = null;
-		cupBList.Clear();
+		cupColorList.Clear();
 
 
-		int sum2 = 0;
+		int colorSum = 0;
 		// Stops at the first entry above the current level, so ColorRGB must be sorted by lv
 		// ascending.
-		foreach (GameBalanceData_ColorRGB_Item temp in GamePlay.Instance.gameBalanceManager.ColorRGB) {
-			if( temp.lv <= Singleton<GameScoreManager>.Instance.currentLevel ){
-				cupBList.Add (temp);
-				sum2 += temp.chance;
+		foreach (GameBalanceData_ColorRGB_Item rgb in GamePlay.Instance.gameBalanceManager.ColorRGB) {
+			if( rgb.lv <= Singleton<GameScoreManager>.Instance.currentLevel ){
+				cupColorList.Add (rgb);
+				colorSum += rgb.chance;
 
 			}else{
 				break;
 			}
 			}
-		int random2 = UnityEngine.Random.Range (0, sum2);
-		sum2 = 0;
-		var check = 0;
-		foreach( GameBalanceData_ColorRGB_Item temp in cupBList ){
-			sum2 += temp.chance;
-			// check ends as the 1-based index of the chosen colour, used as the size.
-			check ++;
-			if( random2 < sum2 )
+		int colorRandom = UnityEngine.Random.Range (0, colorSum);
+		colorSum = 0;
+		var size = 0;
+		foreach( GameBalanceData_ColorRGB_Item rgb in cupColorList ){
+			colorSum += rgb.chance;
+			// size ends as the 1-based index of the chosen colour.
+			size ++;
+			if( colorRandom < colorSum )
 			{
-				cuprgb = temp;
+				cuprgb = rgb;
 				break;
 			}
 			
 		}
 
-		var temp2 = t.GetComponent<Cup> ();
-		temp2.goodGold = GamePlay.Instance.gameBalanceManager.Balance [cid].getGold_Good ;
-		temp2.badGold = GamePlay.Instance.gameBalanceManager.Balance [cid].getGold_Toobad ;
-		temp2.SetScale (check);
-		temp2.CheckCoupon ();
+		var cup = t.GetComponent<Cup> ();
+		cup.goodGold = GamePlay.Instance.gameBalanceManager.Balance [cid].getGold_Good ;
+		cup.badGold = GamePlay.Instance.gameBalanceManager.Balance [cid].getGold_Toobad ;
+		cup.SetScale (size);
+		cup.CheckCoupon ();
 		// At least one unlocked colour must have a positive chance; cuprgb is read without a null
 		// check.
-		temp2.Images_Cup.color = new Color32((byte)cuprgb.r,(byte)cuprgb.g,(byte)cuprgb.b,255);
+		cup.Images_Cup.color = new Color32((byte)cuprgb.r,(byte)cuprgb.g,(byte)cuprgb.b,255);
 		
 	}
 

@@ -64,9 +64,9 @@ public class ComboManager : MonoBehaviour
         {
             comboContinue = false;
             comboCount = 0;
-            foreach (GameObject img2 in ComboImgs)
+            foreach (GameObject img in ComboImgs)
             {
-                img2.SetActive(false);
+                img.SetActive(false);
             }
         });
         print("AddCombo / comboCount = " + comboCount);

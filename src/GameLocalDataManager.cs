@@ -10,7 +10,7 @@ public class GameLocalDataManager : MonoBehaviour
 	/// Coins are only written back after AddCoin has run, so saving with no change since the last
 	/// save skips the write.
 	/// </summary>
-	bool isChaged = false;
+	bool isChanged = false;
 
 	public void LoadLocalData()
 	{
@@ -19,9 +19,9 @@ public class GameLocalDataManager : MonoBehaviour
 
 	public void SaveLocalData()
 	{
-		if (isChaged)
+		if (isChanged)
 		{
-			isChaged = false;
+			isChanged = false;
 			Singleton<LocalDataManager>.Instance.SetCoin(coin);
 		}
 	}
@@ -29,7 +29,7 @@ public class GameLocalDataManager : MonoBehaviour
 	public void AddCoin(int c)
 	{
 		coin += c;
-		isChaged = true;
+		isChanged = true;
 	}
 
 	public void ResetGameDatas()
@@ -54,24 +54,24 @@ public class GameLocalDataManager : MonoBehaviour
 		{
 			if (PathologicalGames.PoolManager.Pools["GamePlayPoolManager"].IsSpawned(GamePlay.Instance.gamePlayManager.SugarList[i].transform))
 			{
-				Sugar tmpSugar = GamePlay.Instance.gamePlayManager.SugarList[i];
+				Sugar sugar = GamePlay.Instance.gamePlayManager.SugarList[i];
 
-				if (tmpSugar.isDelete || tmpSugar.isGetScore)
+				if (sugar.isDelete || sugar.isGetScore)
 				{
 				}
 				else
 				{
 					GameSaveData_Ball data = new GameSaveData_Ball();
 
-					data.x = tmpSugar.transform.localPosition.x;
-					data.y = tmpSugar.transform.localPosition.y;
-					data.z = tmpSugar.transform.localPosition.z;
-					data.color_r = tmpSugar.image.color.r;
-					data.color_g = tmpSugar.image.color.g;
-					data.color_b = tmpSugar.image.color.b;
+					data.x = sugar.transform.localPosition.x;
+					data.y = sugar.transform.localPosition.y;
+					data.z = sugar.transform.localPosition.z;
+					data.color_r = sugar.image.color.r;
+					data.color_g = sugar.image.color.g;
+					data.color_b = sugar.image.color.b;
 					// IsEnable records whether physics is simulated; on load a false value puts
 					// the piece back into the hidden buffer list.
-					data.IsEnable = tmpSugar.rigidbody2D.simulated;
+					data.IsEnable = sugar.rigidbody2D.simulated;
 
 					root.Balls.Add(data);
 				}
@@ -84,14 +84,14 @@ public class GameLocalDataManager : MonoBehaviour
 
 	public bool LoadGameDatas()
 	{
-		bool back = false;
+		bool isLoaded = false;
 		string json = GetData("GameSaveData");
 
 		// Returns false with scores untouched when no round is saved, leaving the caller to start
 		// a fresh game.
 		if (!json.Equals("NoData"))
 		{
-			back = true;
+			isLoaded = true;
 			GameSaveData_Root root = JsonReader.Deserialize<GameSaveData_Root>(json);
 			Singleton<GameScoreManager>.Instance.currentHoney = root.Coffe;
 			Singleton<GameScoreManager>.Instance.currentScore = root.Score;
@@ -126,7 +126,7 @@ public class GameLocalDataManager : MonoBehaviour
 			}
 		}
 
-		return back;
+		return isLoaded;
 	}
 
 	public string GetData(string key)

@@ -50,11 +50,11 @@ public class GameScoreManager : Singleton<GameScoreManager> {
 		Var_Score.text = currentScore.ToString();
 
 		// Compared after CalcLevel so a level-up both writes coins and saves the round mid-game.
-		int tmpLevel = currentLevel;
+		int previousLevel = currentLevel;
 		currentLevel = GamePlay.Instance.gamePlayManager.CalcLevel(currentScore);
 		Var_LevelText.text = "Level " + currentLevel.ToString();
 
-		if (tmpLevel < currentLevel)
+		if (previousLevel < currentLevel)
 		{
 			GamePlay.Instance.gameLocalDataManager.SaveLocalData();
 			GamePlay.Instance.gameLocalDataManager.SaveGameDatas();

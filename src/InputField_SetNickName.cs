@@ -24,7 +24,7 @@ public class InputField_SetNickName : MonoBehaviour
 	public void EndEdit()
 	{
 		string name = this.GetComponent<InputField>().text;
-		bool ImPossible = true;
+		bool isPossible = true;
 
 		if( name.Length > 0)
 		{
@@ -35,7 +35,7 @@ public class InputField_SetNickName : MonoBehaviour
 			{
 				if( !CheckEnglishNumber( e.ToString() ) )
 				{
-					ImPossible = false;
+					isPossible = false;
 					break;
 				}
 			}
@@ -43,15 +43,15 @@ public class InputField_SetNickName : MonoBehaviour
 		else
 		{
 			// Empty input is rejected, and the field is restored to the stored nickname.
-			ImPossible = false;
+			isPossible = false;
 		}
 
 		if( name.Equals( InstantDeviceID.Instance.GetNickName() ) )
 		{
-			ImPossible = false;
+			isPossible = false;
 		}
 
-		if( ImPossible )
+		if( isPossible )
 		{
 			this.GetComponent<InputField>().text = name;
 			Protocol_RegistNickName.Request( Protocol_RegistNickName_Complete, name );
@@ -82,12 +82,12 @@ public class InputField_SetNickName : MonoBehaviour
 	public bool CheckEnglishNumber( string letter )
 	{
 		bool possible = true;
-		Regex regex_kr = new Regex( "[a-zA-Z]" );
-		bool isMatch_kr = regex_kr.IsMatch( letter );
+		Regex regex_english = new Regex( "[a-zA-Z]" );
+		bool isMatch_english = regex_english.IsMatch( letter );
 		Regex regex_number = new Regex( "[0-9]" );
 		bool isMatch_number = regex_number.IsMatch( letter );
 
-		if( !isMatch_kr && !isMatch_number )
+		if( !isMatch_english && !isMatch_number )
 		{
 			possible = false;
 		}

@@ -48,10 +48,10 @@ public class Item_Symbol : MonoBehaviour
 			Checked.SetActive(false);
 			Locked.SetActive(true);
 
-			System.Collections.Generic.List<MiniGame.PData_Item> _ItemList = LocalDataManager.Instance.GetItemList();
-			for(int i=0;i<_ItemList.Count;i++)
+			System.Collections.Generic.List<MiniGame.PData_Item> itemList = LocalDataManager.Instance.GetItemList();
+			for(int i=0;i<itemList.Count;i++)
 			{
-				if(_ItemList[i].ItemID == id)
+				if(itemList[i].ItemID == id)
 				{
 					Checked.SetActive(false);
 					img.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);

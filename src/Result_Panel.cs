@@ -80,7 +80,7 @@ public class Result_Panel : MonoBehaviour
     /// </summary>
     public void CheckMiddleMenuCount()
     {
-        Transform Game_Start = null;
+        Transform goldButton = null;
         Transform Replay_Game = null;
 
         ButtonVideoGold.gameObject.SetActive(false);
@@ -91,13 +91,13 @@ public class Result_Panel : MonoBehaviour
         if (Main.Instance.adsTickManager.IsShowAds() && Singleton<AdsMediation>.Instance.IsIsAvailable_RewardedVideo())
         {
             ButtonVideoGold.gameObject.SetActive(true);
-            // Game_Start is always null here, so the video gold button always takes the first slot
+            // goldButton is always null here, so the video gold button always takes the first slot
             // when it is shown.
-            if (Game_Start == null)
+            if (goldButton == null)
             {
                 
                 MenuCount++;
-                Game_Start = ButtonVideoGold;
+                goldButton = ButtonVideoGold;
             }
         }
 
@@ -109,16 +109,16 @@ public class Result_Panel : MonoBehaviour
         {
             ButtonFreeGold.gameObject.SetActive(true);
 
-            if (Game_Start == null)
+            if (goldButton == null)
             {
                 MenuCount++;
-                Game_Start = ButtonFreeGold;
+                goldButton = ButtonFreeGold;
             }
             else
             {
-                Game_Start.gameObject.SetActive(false);
+                goldButton.gameObject.SetActive(false);
 
-                Game_Start = ButtonFreeGold;
+                goldButton = ButtonFreeGold;
             }
         }
 
@@ -147,8 +147,8 @@ public class Result_Panel : MonoBehaviour
         {
             // Each button starts 8 units to the right and slides back to its x with an OutBack
             // ease.
-            Game_Start.position = new Vector3(Game_Start.position.x + 8, Pos_2_1.position.y, Game_Start.position.z);
-            Game_Start.DOMove(new Vector3(Game_Start.position.x - 8, Pos_2_1.position.y, Game_Start.position.z), 0.5f).SetEase(Ease.OutBack);
+            goldButton.position = new Vector3(goldButton.position.x + 8, Pos_2_1.position.y, goldButton.position.z);
+            goldButton.DOMove(new Vector3(goldButton.position.x - 8, Pos_2_1.position.y, goldButton.position.z), 0.5f).SetEase(Ease.OutBack);
 
             HoneyMenu.DOMove(new Vector3(HoneyMenu.position.x, Pos_2_2.position.y, HoneyMenu.position.z), 0.5f).SetEase(Ease.OutBack);
         }
@@ -156,8 +156,8 @@ public class Result_Panel : MonoBehaviour
         {
             // With three items Replay_Game is set only when IsRetry is 0, which the count rule
             // ensures here.
-            Game_Start.position = new Vector3(Game_Start.position.x + 8, Pos_3_1.position.y, Game_Start.position.z);
-            Game_Start.DOMove(new Vector3(Game_Start.position.x - 8, Pos_3_1.position.y, Game_Start.position.z), 0.5f).SetEase(Ease.OutBack);
+            goldButton.position = new Vector3(goldButton.position.x + 8, Pos_3_1.position.y, goldButton.position.z);
+            goldButton.DOMove(new Vector3(goldButton.position.x - 8, Pos_3_1.position.y, goldButton.position.z), 0.5f).SetEase(Ease.OutBack);
 
             Replay_Game.position = new Vector3(Replay_Game.position.x + 8, Pos_3_2.position.y, Replay_Game.position.z);
             Replay_Game.DOMove(new Vector3(Replay_Game.position.x - 8, Pos_3_2.position.y, Replay_Game.position.z), 0.5f).SetEase(Ease.OutBack);

@@ -88,8 +88,8 @@ public class Result_SetNickName_Panel : MonoBehaviour
     {
         bool result = true;
 
-        Regex hangul = new Regex("[a-zA-Z]");
-        bool chkLetter = hangul.IsMatch(letter);
+        Regex english = new Regex("[a-zA-Z]");
+        bool chkLetter = english.IsMatch(letter);
 
         Regex number = new Regex("[0-9]");
         bool chkNumber = number.IsMatch(letter);
