@@ -11,6 +11,7 @@ public abstract class PlayTest : GameTest
 {
 	protected readonly StringWriter Log = new StringWriter();
 	readonly TextWriter console = Console.Out;
+	readonly System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
 
 	protected PlayTest()
 	{
@@ -20,6 +21,7 @@ public abstract class PlayTest : GameTest
 	public override void Dispose()
 	{
 		Console.SetOut(console);
+		System.Globalization.CultureInfo.CurrentCulture = culture;
 		base.Dispose();
 	}
 
